@@ -15,7 +15,7 @@ using Android.Gms.Ads;
 
 namespace TelnoDor
 {
-    [Activity(Label = "@string/app_name", Theme = "@style/AppThemeCustom", MainLauncher = false)]
+    [Activity(Label = "@string/app_name", Theme = "@style/AppThemeCustom", MainLauncher = true)]
     public class MainActivity : AppCompatActivity, BottomNavigationView.IOnNavigationItemSelectedListener
     {
         private List<BeatItem> myBeats;

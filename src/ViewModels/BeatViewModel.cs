@@ -44,9 +44,7 @@ namespace TelnoDor.ViewModels
             }
             catch (Exception ex)
             {
-                // Failures show the same toast as success, so the user is not told the download
-                // failed.
-                Toast.MakeText(con, "Downloading...", ToastLength.Short).Show();
+                Toast.MakeText(con, ex.Message, ToastLength.Short).Show();
             }
         }
 

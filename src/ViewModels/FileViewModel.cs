@@ -42,8 +42,7 @@ namespace TelnoDor.ViewModels
             }
             catch (Exception ex)
             {
-                // The catch shows the same "Downloading..." toast as success.
-                Toast.MakeText(con, "Downloading...", ToastLength.Short).Show();
+                Toast.MakeText(con, ex.Message, ToastLength.Short).Show();
             }
         }
 

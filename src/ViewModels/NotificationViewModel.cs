@@ -31,9 +31,6 @@ namespace TelnoDor.ViewModels
                 {
                     var content = reader.ReadToEnd();
                     myNotifications = JsonConvert.DeserializeObject<List<NotificationItem>>(content);
-                    // Last() throws on an empty list even though its result is never used, so an
-                    // empty announcement list ends in an exception.
-                    NotificationItem listItem = myNotifications.Last();
                 }
             }
 
