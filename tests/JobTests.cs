@@ -91,11 +91,14 @@ public class JobTests : IDisposable
         Assert.Equal(2, Count(Interstitial));
     }
 
-    [Fact]
-    public void DownloadOfALinkThatIsNotHttpToastsTheError()
+    [Theory]
+    [InlineData("Beats")]
+    [InlineData("Files")]
+    public void DownloadOfALinkThatIsNotHttpToastsTheError(string tab)
     {
         Serve("[{\"name\":\"x\",\"link\":\"ftp://host/x.mp3\"},{}]");
         Phone.Launch(typeof(MainActivity).Assembly);
+        Phone.Tab(tab);
         Phone.Download(1);
         Assert.Equal(1, Count("Toast: Can only download HTTP/HTTPS URIs: ftp://host/x.mp3"));
         Assert.Equal(0, Count("Toast: Downloading..."));
