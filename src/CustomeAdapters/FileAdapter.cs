@@ -17,16 +17,16 @@ namespace TelnoDor.CustomeAdapters
 
         private readonly Activity activity;
         private readonly Context con;
-        private readonly List<FileItem> beats;
+        private readonly List<FileItem> files;
 
-        public FileAdapter(Activity activity, Context con, List<FileItem> beats)
+        public FileAdapter(Activity activity, Context con, List<FileItem> files)
         {
             this.activity = activity;
-            this.beats = beats;
+            this.files = files;
             this.con = con;
         }
 
-        public override int Count => beats.Count;
+        public override int Count => files.Count;
 
         public override Java.Lang.Object GetItem(int position) => null;
 
@@ -36,18 +36,18 @@ namespace TelnoDor.CustomeAdapters
         {
             // Recycled rows are reused; text and listener are set again each time.
             View view = convertView ?? activity.LayoutInflater.Inflate(TelnoDor.Resource.Layout.FileCell, parent, false);
-            TextView beatName = view.FindViewById<TextView>(TelnoDor.Resource.Id.txtFileName);
+            TextView fileName = view.FindViewById<TextView>(TelnoDor.Resource.Id.txtFileName);
             Button button = view.FindViewById<Button>(TelnoDor.Resource.Id.btnDownload);
-            beatName.Text = beats[position].name;
+            fileName.Text = files[position].name;
             // Replacing the listener on every bind keeps the button tied to the row's current
             // link.
-            button.SetOnClickListener(new ButtonClickListener(activity, con, beats[position].link));
+            button.SetOnClickListener(new ButtonClickListener(activity, con, files[position].link));
             return view;
         }
 
         public class ViewHolder : Java.Lang.Object
         {
-            public TextView txtBeatName { get; set; }
+            public TextView txtFileName { get; set; }
             public Button btnDownload { get; set; }
         }
 
@@ -55,16 +55,16 @@ namespace TelnoDor.CustomeAdapters
         {
             private readonly Context con;
             private readonly Activity activity;
-            private readonly string beatLink;
-            FileViewModel btVm;
+            private readonly string fileLink;
+            FileViewModel fileVm;
 
             public ButtonClickListener(Activity activity, Context con, string link)
             {
                 this.activity = activity;
-                this.beatLink = link;
+                this.fileLink = link;
                 this.con = con;
                 // A separate view model per listener, used only for downloadFile.
-                btVm = new FileViewModel();
+                fileVm = new FileViewModel();
             }
 
             public void OnClick(View v)
@@ -74,7 +74,7 @@ namespace TelnoDor.CustomeAdapters
                     // The ad comes first; if showAd throws, the download is skipped and the
                     // message is toasted.
                     MainActivity.getInstance().showAd();
-                    btVm.downloadFile(beatLink, con);
+                    fileVm.downloadFile(fileLink, con);
                 }
                 catch (Exception ex)
                 {
