@@ -15,8 +15,6 @@ using System.Net;
 namespace TelnoDor.ViewModels
 {
     using Android.Net;
-    using Newtonsoft.Json;
-    using System.Net;
 
     public class BeatViewModel : AppCompatActivity
     {
