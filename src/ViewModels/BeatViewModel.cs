@@ -23,19 +23,18 @@ namespace TelnoDor.ViewModels
         {
             try
             {
-                string url = link;
-                int k = url.LastIndexOf('/');
-                string title = url.Substring(k + 1, url.Length - k - 1);
+                int k = link.LastIndexOf('/');
+                string title = link.Substring(k + 1, link.Length - k - 1);
                 downloadManager = (DownloadManager)con.GetSystemService(Context.DownloadService);
                 // Uri here is Android.Net.Uri, whose Parse accepts the raw link string.
-                DownloadManager.Request request1 = new DownloadManager.Request(Uri.Parse(link));
+                DownloadManager.Request request = new DownloadManager.Request(Uri.Parse(link));
                 // The file lands in the public Downloads folder under the name taken from the
                 // link, so two links ending in the same name target the same file name.
-                request1.SetDestinationInExternalPublicDir(Android.OS.Environment.DirectoryDownloads, title);
+                request.SetDestinationInExternalPublicDir(Android.OS.Environment.DirectoryDownloads, title);
                 // The system shows progress and keeps a notification after completion, so no
                 // completion handling is needed here.
-                request1.SetNotificationVisibility(DownloadVisibility.VisibleNotifyCompleted);
-                long reference = downloadManager.Enqueue(request1);
+                request.SetNotificationVisibility(DownloadVisibility.VisibleNotifyCompleted);
+                downloadManager.Enqueue(request);
 
                 Toast.MakeText(con, "Downloading...", ToastLength.Short).Show();
 

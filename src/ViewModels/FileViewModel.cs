@@ -23,17 +23,16 @@ namespace TelnoDor.ViewModels
         {
             try
             {
-                string url = link;
-                int k = url.LastIndexOf('/');
-                string title = url.Substring(k + 1, url.Length - k - 1);
+                int k = link.LastIndexOf('/');
+                string title = link.Substring(k + 1, link.Length - k - 1);
                 downloadManager = (DownloadManager)con.GetSystemService(Context.DownloadService);
                 // Uri here is Android.Net.Uri.
-                DownloadManager.Request request1 = new DownloadManager.Request(Uri.Parse(link));
+                DownloadManager.Request request = new DownloadManager.Request(Uri.Parse(link));
                 // Saved under the link's file name in the public Downloads folder; same-named
                 // links target the same file name.
-                request1.SetDestinationInExternalPublicDir(Android.OS.Environment.DirectoryDownloads, title);
-                request1.SetNotificationVisibility(DownloadVisibility.VisibleNotifyCompleted);
-                long reference = downloadManager.Enqueue(request1);
+                request.SetDestinationInExternalPublicDir(Android.OS.Environment.DirectoryDownloads, title);
+                request.SetNotificationVisibility(DownloadVisibility.VisibleNotifyCompleted);
+                downloadManager.Enqueue(request);
 
                 Toast.MakeText(con, "Downloading...", ToastLength.Short).Show();
 
