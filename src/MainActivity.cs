@@ -257,9 +257,9 @@ namespace TelnoDor
         {
             private MainActivity that;
 
-            public AdListener(MainActivity t)
+            public AdListener(MainActivity activity)
             {
-                that = t;
+                that = activity;
             }
 
             /// <summary>
